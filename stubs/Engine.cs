@@ -30,7 +30,8 @@ namespace UnityEngine {
 		internal static void Call(Component c, string name, object value = null) {
 			if (!methods.TryGetValue((c.GetType(), name), out MethodInfo m))
 				methods[(c.GetType(), name)] = m = c.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (m != null && c.alive) m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value });
+			try { if (m != null && c.alive) m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value }); }
+			catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException.GetType().Name + ": " + e.InnerException.Message); } //as Unity, logs a script's exception and goes on
 		}
 		static void Each(string name) {
 			foreach (GameObject o in objects.ToArray())

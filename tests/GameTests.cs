@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Program;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -16,12 +17,6 @@ public class GameTests {
 		playerMovement.linearDrag = 0;
 	}
 	static System.Reflection.FieldInfo Count(string ore) { return typeof(player).GetField(char.ToUpper(ore[0]) + ore.Substring(1)); }
-	static GameObject Make(string name, string tag = "Untagged", bool prefab = false, float x = 0, float y = 0) {
-		GameObject o = new GameObject(name, prefab) { tag = tag };
-		o.transform.position = new Vector3(x, y, 0);
-		o.AddComponent<Collider2D>();
-		return o;
-	}
 	static GameObject Clone(GameObject prefab, float x = 0, float y = 0) { return Object.Instantiate(prefab, new Vector3(x, y, 0), Quaternion.identity); }
 	static void Touch(GameObject a, GameObject b) { a.SendMessage("OnTriggerEnter2D", b.GetComponent(typeof(Collider2D))); }
 	static void Frames(int n) { while (n-- > 0) Engine.Step(); }
@@ -33,12 +28,6 @@ public class GameTests {
 		ship.AddComponent<player>();
 		return ship;
 	}
-	static GameObject Particle(string name, string tag) { //a particle prefab as the scene wires it
-		GameObject p = Make(name, tag, true);
-		p.AddComponent<particleMovement>().RB = p.AddComponent<Rigidbody2D>();
-		return p;
-	}
-
 	[Fact]
 	public void OrePickupCountsEachOreAndLeavesOtherObjects() {
 		GameObject ship = Ship();
@@ -142,67 +131,49 @@ public class GameTests {
 		Assert.True(Under(stars, p => p.x > 0) > 200);
 	}
 
-	static GameObject[] Foundry() { //center, ring, foundry menu, ore menu, GUI holder, menu holder, ore holder
-		GameObject[] f = { Make("center"), Make("foundryRing1"), Make("foundryMenu", "Untagged", false, 100), Make("foundryOreMenu", "Untagged", false, 200), Make("GUIHolder"), Make("menuHolder", "Untagged", false, 100), Make("oreHolder", "Untagged", false, 200) };
-		for (int i = 0; i < 2; i++) {
-			f[i].AddComponent<Rigidbody2D>();
-			foundry script = f[i].AddComponent<foundry>();
-			(script.foundryMenuObject, script.foundryOreMenuObject, script.foundryGUIHolderObject, script.foundryMenuHolderObject, script.foundryOreHolderObject) = (f[2], f[3], f[4], f[5], f[6]);
-		}
-		return f;
-	}
+	static Vector3 At(string name) { return GameObject.Find(name).transform.position; }
 
 	[Fact]
 	public void FoundrySpinsAndDocksTheShip() {
-		GameObject ship = Ship();
-		ship.AddComponent<playerMovement>().PlayerObject = ship;
-		GameObject[] f = Foundry();
+		Scene();
+		GameObject ship = GameObject.Find("playerShip"), center = GameObject.Find("center");
 		Frames(5);
-		Assert.True(f[0].transform.rotation.z > 0); //counter-clockwise
-		Assert.True(f[1].transform.rotation.z < 0); //clockwise
-		Touch(f[0], ship);
+		Assert.True(center.transform.rotation.z > 0); //counter-clockwise
+		Assert.True(GameObject.Find("foundryRing1").transform.rotation.z < 0); //clockwise
+		Touch(center, ship);
 		Frames(1);
 		Assert.Equal(2, Get<Rigidbody2D>(ship).drag);
-		Assert.Equal(f[4].transform.position, f[2].transform.position);
-		f[3].transform.position = f[4].transform.position; //the ore menu is open
-		f[0].SendMessage("OnTriggerExit2D", ship.GetComponent(typeof(Collider2D)));
-		Assert.Equal(0.2f, playerMovement.linearDrag);
-		Assert.Equal(f[5].transform.position, f[2].transform.position);
-		Assert.Equal(f[6].transform.position, f[3].transform.position);
+		Assert.Equal(At("foundryGUIHolder"), At("foundryMenu"));
+		GameObject.Find("sellOreButton").SendMessage("OnMouseDown");
+		center.SendMessage("OnTriggerExit2D", ship.GetComponent(typeof(Collider2D)));
+		Frames(1);
+		Assert.Equal(0.2f, Get<Rigidbody2D>(ship).drag);
+		Assert.Equal(At("foundryMenuHolder"), At("foundryMenu"));
+		Assert.Equal(At("foundryOreHolder"), At("foundryOreMenu"));
 	}
 
 	[Fact]
 	public void LocatorPointsAtTheFoundryUntilTheShipIsGone() {
-		GameObject ship = Ship(0, 0);
-		GameObject center = Make("center", "Untagged", false, 10, 0);
-		foundryLocator arrow = Make("foundryLocator").AddComponent<foundryLocator>();
-		(arrow.PlayerObject, arrow.centerObject) = (ship, center);
+		Scene();
+		GameObject arrow = GameObject.Find("foundryLocator");
+		GameObject.Find("playerShip").transform.position = new Vector3(-30, 30, 0);
 		Frames(1);
 		Assert.Equal(1, arrow.transform.up.x, 4);
-		Object.Destroy(ship);
-		center.transform.position = new Vector3(0, 10, 0);
+		Object.Destroy(GameObject.Find("playerShip"));
+		GameObject.Find("center").transform.position = new Vector3(-30, 60, 0);
 		Frames(1);
 		Assert.Equal(1, arrow.transform.up.x, 4);
 	}
 
 	[Fact]
 	public void MenuButtonsOpenAndCloseTheOreMenu() {
-		GameObject[] f = Foundry();
-		foreach (GameObject button in new[] { Make("sellOreButton"), Make("oreBack") }) {
-			foundryMenuButtons script = button.AddComponent<foundryMenuButtons>();
-			(script.foundryOreMenuObject, script.foundryGUIHolderObject, script.foundryOreHolderObject) = (f[3], f[4], f[6]);
-		}
+		Scene();
 		GameObject.Find("sellOreButton").SendMessage("OnMouseDown");
-		Assert.Equal(f[4].transform.position, f[3].transform.position);
+		Assert.Equal(At("foundryGUIHolder"), At("foundryOreMenu"));
 		GameObject.Find("oreBack").SendMessage("OnMouseDown");
-		Assert.Equal(f[6].transform.position, f[3].transform.position);
+		Assert.Equal(At("foundryOreHolder"), At("foundryOreMenu"));
 	}
 
-	static GameObject Breakable(string name, string tag, GameObject[] particles) {
-		GameObject rock = Make(name, tag, true);
-		rock.AddComponent<particleDestroy>().objectParticles = particles;
-		return rock;
-	}
 	static GameObject[] Pieces(string prefix) { //dust at [0], then nine others
 		return Enumerable.Range(0, 10).Select(i => Make(i == 0 ? "dust" : prefix + i, "Untagged", true)).ToArray();
 	}
@@ -213,7 +184,7 @@ public class GameTests {
 		(string size, int dustSpawns, int[] kinds)[] sizes = { ("small", 1, new[] { 1 }), ("medium", 2, new[] { 1 }), ("large", 3, new[] { 1, 4 }) };
 		foreach (var s in sizes) {
 			Engine.Clear();
-			GameObject rock = Clone(Breakable(s.size + "Asteroid", "Untagged", pieces));
+			GameObject rock = Clone(Breakable(Make(s.size + "Asteroid", "Untagged", true), pieces));
 			GameObject shot = Make("singleBlast(Clone)", "Projectile");
 			Touch(rock, Make("foundryRing1"));
 			Assert.True(rock != null);
@@ -230,7 +201,7 @@ public class GameTests {
 		(string name, int dust, int[] kinds)[] kinds = { ("asteroidPieceSmall2", 16, new int[0]), ("asteroidPiece3", 51, new[] { 1 }), ("asteroidPieceLarge1", 102, new[] { 1, 4 }) };
 		foreach (var k in kinds) {
 			Engine.Clear();
-			GameObject piece = Clone(Breakable(k.name, "asteroidParticle", ores));
+			GameObject piece = Clone(Breakable(Make(k.name, "asteroidParticle", true), ores));
 			Touch(piece, Make("shot", "Projectile"));
 			Assert.True(piece == null);
 			Assert.Equal(k.dust, Live("dust(Clone)").Length);
@@ -241,8 +212,7 @@ public class GameTests {
 	[Fact]
 	public void ShipCrashExplodesIntoShipParticles() {
 		GameObject ship = Ship();
-		GameObject rock = Breakable("smallAsteroid", "Untagged", Pieces("piece"));
-		Get<particleDestroy>(rock).shipParticles = Pieces("debris");
+		GameObject rock = Breakable(Make("smallAsteroid", "Untagged", true), Pieces("piece"), Pieces("debris"));
 		Touch(Clone(rock), ship);
 		Assert.True(ship == null);
 		Assert.Equal(51 * 4 + 201, Live("dust(Clone)").Length);
@@ -275,5 +245,19 @@ public class GameTests {
 		Assert.Equal(2, built);
 		Assert.True(button == null && GameObject.Find("playerShip") == null);
 		Assert.True(GameObject.Find("restart") != null);
+	}
+
+	[Fact]
+	public void FireLaunchesASingleBlastAlongTheShipsUp() {
+		Scene();
+		GameObject ship = GameObject.Find("playerShip");
+		ship.transform.rotation = Quaternion.Euler(0, 0, -90); //facing +x
+		Input.axes["Fire1"] = 1;
+		Frames(1);
+		Input.axes["Fire1"] = 0;
+		Frames(1);
+		GameObject shot = Assert.Single(Live("singleBlast(Clone)"));
+		Assert.True(Get<Rigidbody2D>(shot).velocity.x > 0 && shot.transform.position.x > 0);
+		Assert.Equal(0, Get<Rigidbody2D>(shot).velocity.y, 4);
 	}
 }
