@@ -100,6 +100,7 @@ public class GameTests {
 		Assert.Equal(new Vector2(-16, 24), player.spawnRangeY);
 		Assert.Equal(400, Under(stars, p => p.x >= -17 && p.x <= 23 && p.y >= -16 && p.y <= 24));
 		Assert.Equal(80, Under(Get<chunkSpawner>(ship).AsteroidParent, p => true));
+		foreach (string variation in new[] { "star1", "star2", "smallAsteroid", "mediumAsteroid", "largeAsteroid" }) Assert.NotEmpty(Live(variation + "(Clone)"));
 		(float x, float y, System.Func<Vector3, bool> row, Vector2 rangeX, Vector2 rangeY)[] moves = {
 			(19, 4, p => p.x >= 23, new Vector2(3, 43), new Vector2(-16, 24)),
 			(7, 4, p => p.x <= 3, new Vector2(-17, 23), new Vector2(-16, 24)),
@@ -174,6 +175,7 @@ public class GameTests {
 		Assert.Equal(At("foundryOreHolder"), At("foundryOreMenu"));
 	}
 
+	static int Either(string prefix, int kind) { return Live(prefix + kind + "(Clone)").Length + Live(prefix + (kind + 1) + "(Clone)").Length; } //what a range of two brings out
 	static GameObject[] Pieces(string prefix) { //dust at [0], then nine others
 		return Enumerable.Range(0, 10).Select(i => Make(i == 0 ? "dust" : prefix + i, "Untagged", true)).ToArray();
 	}
@@ -191,7 +193,12 @@ public class GameTests {
 			Touch(rock, shot);
 			Assert.True(rock == null && shot == null);
 			Assert.InRange(Live("dust(Clone)").Length, 51 * s.dustSpawns, 51 * s.dustSpawns + 6);
-			foreach (int kind in s.kinds) Assert.NotEmpty(Live("piece" + kind + "(Clone)"));
+			foreach (int kind in s.kinds) Assert.True(Either("piece", kind) > 0);
+		}
+		foreach (var (size, second) in new[] { ("small", "piece2"), ("large", "piece5") }) { //either particle of its range, randomly and directionally spread
+			Engine.Clear();
+			for (int i = 0; i < 20; i++) Touch(Clone(Breakable(Make(size + "Asteroid", "Untagged", true), pieces)), Make("shot", "Projectile"));
+			Assert.NotEmpty(Live(second + "(Clone)"));
 		}
 	}
 
@@ -205,7 +212,7 @@ public class GameTests {
 			Touch(piece, Make("shot", "Projectile"));
 			Assert.True(piece == null);
 			Assert.Equal(k.dust, Live("dust(Clone)").Length);
-			foreach (int kind in k.kinds) Assert.NotEmpty(Live("ore" + kind + "(Clone)"));
+			foreach (int kind in k.kinds) Assert.True(Either("ore", kind) > 0);
 		}
 	}
 
@@ -216,7 +223,35 @@ public class GameTests {
 		Touch(Clone(rock), ship);
 		Assert.True(ship == null);
 		Assert.Equal(51 * 4 + 201, Live("dust(Clone)").Length);
-		Assert.NotEmpty(Live("debris1(Clone)"));
+		Assert.True(Either("debris", 1) > 0);
+	}
+
+	[Fact]
+	public void ProjectilesShedDustAndTrailAndAMissileOpensWithABurst() {
+		(string name, int burst, int dust, int trail)[] shots = { ("singleBlast", 0, 2, 8), ("dualBlast", 0, 4, 40), ("smallMissile", 15, 8, 4) };
+		foreach (var s in shots) {
+			Engine.Clear();
+			weaponParticle effects = Make(s.name, "Projectile", true).AddComponent<weaponParticle>();
+			(effects.energyDust, effects.energyTrail) = (Make("energyDust", "weaponParticle", true), Make("energyTrail", "weaponParticle", true));
+			Clone(effects.gameObject);
+			Frames(1);
+			GameObject[] burst = Live("energyDust(Clone)");
+			Assert.Equal(s.burst, burst.Length);
+			Assert.All(burst, d => Assert.InRange((d.transform.rotation.eulerAngles.z + 180) % 360 - 180, -7.5f, 7.5f));
+			Frames(20); //0.4 s
+			Assert.InRange(Live("energyDust(Clone)").Length - s.burst, s.dust - 1, s.dust);
+			Assert.InRange(Live("energyTrail(Clone)").Length, s.trail - 1, s.trail);
+		}
+	}
+
+	[Fact]
+	public void LargeDustTrailLeavesDustWhereTheObjectIs() {
+		GameObject rock = Make("largeAsteroid", "Untagged", false, 5, 5);
+		rock.AddComponent<largeDustTrail>().particleDust = Make("largeDust", "particleDustLarge", true);
+		Frames(3);
+		GameObject[] dust = Live("largeDust(Clone)");
+		Assert.Equal(3, dust.Length);
+		Assert.All(dust, d => Assert.Equal(rock.transform.position, d.transform.position));
 	}
 
 	[Fact]

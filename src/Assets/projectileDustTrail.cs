@@ -8,6 +8,6 @@ public class largeDustTrail : MonoBehaviour {
 	}
 	
 	void Update () {
-		
+		Instantiate (particleDust, transform.position, transform.rotation); //leaves the dust behind the object
 	}
 }

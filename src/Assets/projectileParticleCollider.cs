@@ -85,14 +85,14 @@ public class particleDestroy : MonoBehaviour {
 			while (particleCount >= 0) { //spawns particles off of the count
 				temp = Random.Range (arrayLocation, arrayLocation + 2); //random range of particles
 				particleCount--; //decreases loop
-				Instantiate (tempArray [arrayLocation], transform.position, Quaternion.Euler (0, 0, Random.Range (0f, 360f)));
+				Instantiate (tempArray [temp], transform.position, Quaternion.Euler (0, 0, Random.Range (0f, 360f)));
 			} //all of the above
 
 		} else { //any other particles
 			while (particleCount >= 0) { //loops based off of particleCount
 				temp = Random.Range (arrayLocation, arrayLocation + 2); //random range of particles
 				particleCount--; //redueces count for each particle
-				Instantiate (tempArray [arrayLocation], transform.position, Quaternion.Euler (0, 0, direction.rotation.z * 180 + Random.Range (-spread, spread)));
+				Instantiate (tempArray [temp], transform.position, Quaternion.Euler (0, 0, direction.rotation.z * 180 + Random.Range (-spread, spread)));
 			} //all of the above
 		
 		}

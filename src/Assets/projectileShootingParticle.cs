@@ -21,10 +21,10 @@ public class weaponParticle : MonoBehaviour {
 			InvokeRepeating ("trailSpawn", 0.01f, 0.01f); //particle system invoker
 			spread = 40;
 		} if (gameObject.name == "smallMissile(Clone)") { //checks for the missile type of projectile
+			spread = 15;
 			initialSpread ();
 			InvokeRepeating ("dustSpawn", 0.05f, 0.05f); //particle system invoker
 			InvokeRepeating ("trailSpawn", 0.1f, 0.1f); //particle system invoker
-			spread = 15;
 		}
 		tempRotation = (int)transform.rotation.z; //establishes temporary rotation value
 		dustTime = (int)temp; //introduces control to system
