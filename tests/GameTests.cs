@@ -28,6 +28,7 @@ public class GameTests {
 		ship.AddComponent<player>();
 		return ship;
 	}
+
 	[Fact]
 	public void OrePickupCountsEachOreAndLeavesOtherObjects() {
 		GameObject ship = Ship();
