@@ -69,7 +69,6 @@ namespace UnityEngine {
 		internal List<Component> components = new List<Component>(); //its components, transform first
 		public string tag = "Untagged";
 		public Transform transform;
-		public GameObject gameObject { get { return this; } }
 
 		public GameObject(string name, bool prefab = false) { //a prefab stays out of play; its clones play
 			this.name = name;

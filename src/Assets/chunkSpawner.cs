@@ -82,12 +82,12 @@ public class chunkSpawner : MonoBehaviour {
 
 			temp2 = Random.Range (0, 2); //gives the range of star variantions
 			if (starcount > 0) { //star spawn logic
-				placeholder = Instantiate (Stars [temp2], temp, Quaternion.identity).gameObject as GameObject; //places the stars
+				placeholder = Instantiate (Stars [temp2], temp, Quaternion.identity); //places the stars
 				placeholder.transform.parent = StarParent.transform; //attaches the starts to the parent
 			}
 			temp2 = Random.Range (0, 3); //gives the range of asteroid variations
 			if (asteroidcount > 0) {	//asteroid spawn logic
-				placeholder = Instantiate (Asteroids [temp2], temp, Quaternion.identity).gameObject as GameObject;  //places the asteroids
+				placeholder = Instantiate (Asteroids [temp2], temp, Quaternion.identity);  //places the asteroids
 				placeholder.transform.parent = AsteroidParent.transform; //attaches the asteroids to the parent
 			}
 			starcount--; //reduces the star count per loop

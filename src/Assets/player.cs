@@ -74,8 +74,6 @@ public class player : MonoBehaviour {
 		}
 	}
 	void OnGUI(){
-		int x = (int)transform.position.x; //introduces the x position value
-		int y = (int)transform.position.y; //introduces the y position value
 		
 		if (Copper < 10) {GUI.Label (new Rect (468,534,468,534), "0" + Copper);} //GUI element managing the display of copper ore count
 		if (Copper >= 10) {GUI.Label (new Rect (468,534,468,534),"" + Copper);} //GUI element managing the display of copper ore count
